@@ -30,8 +30,12 @@ public class MenuMain : Menu {
 		
 			GUI.skin.label.fontSize=(int)(0.02f*Screen.width);
 			GUI.skin.button.fontSize=(int)(0.02f*Screen.width);
-			// This rect is overwritten below before it is used.
 			Rect r = new Rect(Screen.width-buttonWidth/2,Screen.height-buttonHeight/2,buttonWidth/2,buttonHeight/2);
+			GUI.DrawTexture(r,button);
+			DrawOutline(r,"Credits");
+			if (GUI.Button(r,"Credits")){
+				showCredit=true;
+			}
 			
 			GUI.skin.label.normal.textColor = UnityEngine.Color.black;
 			GUI.skin.label.fontSize=(int)(fontSize*Screen.width);
@@ -82,7 +86,6 @@ public class MenuMain : Menu {
 			GUI.DrawTexture(r,button);
 			DrawOutline(r,"Back");
 			if (GUI.Button(r,"Back")){
-				// Only the Back button clears showCredit, and this class never sets it to true.
 				showCredit=false;
 			}
 			

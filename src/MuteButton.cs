@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MuteButton : MonoBehaviour {
+
+	public bool amazonAppStore;
+}
