@@ -31,12 +31,15 @@ public class GameTests {
 		Program.Command("click Start");
 	}
 
-	static void Land (int frames) {
-		Program.Command("press w");
+	static void Hold (string key, int frames) {
+		Program.Command("press "+key);
 		Program.Command("frames "+frames);
-		Program.Command("release w");
-		Program.Command("press ctrl");
-		Program.Command("frames 30");
+		Program.Command("release "+key);
+	}
+
+	static void Land (int frames) {
+		Hold("w",frames);
+		Hold("ctrl",30);
 	}
 
 	static bool Facing (string name) {
@@ -101,19 +104,14 @@ public class GameTests {
 		Fly(1);
 		Transform drone = Find("Drone").transform;
 		foreach (string key in new[] { "w", "e", "d" }){
-			Program.Command("press "+key);
-			Program.Command("frames 10");
-			Program.Command("release "+key);
+			Hold(key,10);
 		}
 		Assert.True(drone.position.z > 1 && drone.position.x > 1);
 		Assert.True(drone.forward.x > 0.2f);
 
-		Program.Command("press shift");
-		Program.Command("frames 100");
+		Hold("shift",100);
 		Assert.InRange(drone.position.y,20,20.3f);
-		Program.Command("release shift");
-		Program.Command("press ctrl");
-		Program.Command("frames 10");
+		Hold("ctrl",10);
 		Assert.True(drone.position.y < 19);
 	}
 
@@ -125,16 +123,12 @@ public class GameTests {
 		Assert.True(Facing("Hoop 1"));
 		Assert.False(Find("ParkingSpot").activeSelf);
 
-		Program.Command("press w");
-		Program.Command("frames 100");
-		Program.Command("release w");
+		Hold("w",100);
 		Program.Command("frames 150");
 		Assert.False(Find("Hoop 1").activeSelf);
 		Assert.True(Facing("Hoop 2"));
 
-		Program.Command("press w");
-		Program.Command("frames 80");
-		Program.Command("release w");
+		Hold("w",80);
 		Program.Command("frames 150");
 		Assert.True(Find("ParkingSpot").activeSelf);
 		Assert.True(Facing("ParkingSpot"));
