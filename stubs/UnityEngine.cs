@@ -457,8 +457,10 @@ public static class Input {
 	public static Touch[] touches = new Touch[0];
 
 	// InputManager.txt names each axis and its keys, + for the positive side and - for the negative.
+	static string[][] axes = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory,"InputManager.txt")).Select(l => l.Split(' ')).ToArray();
+
 	public static float GetAxis (string axisName) {
-		string[] axis = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory,"InputManager.txt")).Select(l => l.Split(' ')).First(a => a[0] == axisName);
+		string[] axis = axes.First(a => a[0] == axisName);
 		return Math.Sign(axis.Skip(1).Where(k => Engine.held.Contains(k.Substring(1))).Sum(k => k[0] == '+' ? 1 : -1));
 	}
 }
