@@ -68,8 +68,7 @@ public abstract class Menu : MonoBehaviour {
 			gameLink = "market://details?id=com.ZalneTor.TrafficSmash";
 			break;
 		}
-		string s = num+"";
-		gameIcon = Resources.Load(s,typeof(Texture2D)) as Texture2D;
+		gameIcon = Resources.Load(num+"",typeof(Texture2D)) as Texture2D;
 
 		// Finds the music object by name again, so it must carry a MuteButton.
 		amazon = GameObject.Find("Music(Clone)").GetComponent<MuteButton>().amazonAppStore;
