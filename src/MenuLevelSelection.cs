@@ -59,7 +59,7 @@ public class MenuLevelSelection : Menu {
 			// Wraps to a new row once x reaches 70% of the width. At 1280 wide: 364, 504, 644,
 			// 784, then 924 wraps, which gives rows of four.
 			if (r.x>=relWidth*7){
-				r.x=(int)(relWidth*2.85f);
+				r.x=relXP;
 				r.y+=relHeight*2;
 			}
 			
