@@ -24,9 +24,7 @@ public class MenuControls : Menu {
 		// sizes are set before use.
 		base.OnGUI();
 
-		Rect r = new Rect(relWidth*2,relHeight*1,relWidth*6,relWidth*4.19f);
-		
-		r= new Rect(relWidth*4,relHeight*1.1f,relWidth*2,relHeight);
+		Rect r= new Rect(relWidth*4,relHeight*1.1f,relWidth*2,relHeight);
 		GUI.DrawTexture(r,button);
 		DrawOutline(r,"Controls: ");
 		// Text colour is set to white only for this label and then back to black, the shared
