@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of the game played through the example's commands, as a user types them.
+// Each part of the game played through the example's commands, as a user types them.
 public class GameTests {
 
 	public GameTests () {
